@@ -52,7 +52,7 @@ namespace it.dratefen.vpnbox.api {
                 json = Newtonsoft.Json.JsonConvert.SerializeObject(parameters);
             }
 
-            if (method == API_METHOD.LOGIN) {
+            if (method == API_METHOD.CLIENT_MODE) {
                 return http(base_url + "client/mode" + methodparams, "GET", json);
             } else if (method == API_METHOD.SYSTEM_CONFIG_ALL) {
                 return http(base_url + "admin/system" + methodparams, "POST", json);

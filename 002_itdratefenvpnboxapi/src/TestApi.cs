@@ -3,12 +3,16 @@ using System;
 using System.Collections.Generic;
 
 namespace it.dratefen.vpnbox.api {
+    /// <summary>
+    /// The box is named by the settings VPNBOX_HOST (address and port) and VPNBOX_PASSWORD (the
+    /// supervisor's password, which Config below sets to "dratefen").
+    /// </summary>
     class TestApi {
         public static void Run() {
 
-            ConnectionManager.Host = "192.168.85.100";
+            ConnectionManager.Host = Environment.GetEnvironmentVariable("VPNBOX_HOST");
             ConnectionManager.Username = "supervisor";
-            ConnectionManager.Password = "<PASSWORD>";
+            ConnectionManager.Password = Environment.GetEnvironmentVariable("VPNBOX_PASSWORD");
 
             VPNBox.Init();
 
@@ -49,9 +53,9 @@ namespace it.dratefen.vpnbox.api {
 
             // Restores the admin credentials, since group and user deletion go through admin
             // endpoints.
-            ConnectionManager.Host = "192.168.85.100";
+            ConnectionManager.Host = Environment.GetEnvironmentVariable("VPNBOX_HOST");
             ConnectionManager.Username = "supervisor";
-            ConnectionManager.Password = "<PASSWORD>";
+            ConnectionManager.Password = Environment.GetEnvironmentVariable("VPNBOX_PASSWORD");
 
             
             VPNBox.GroupDelete(idgroup);            

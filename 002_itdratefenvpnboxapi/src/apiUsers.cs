@@ -46,6 +46,11 @@ namespace it.dratefen.vpnbox.api {
     }
 
     public class Device {
+      /// <summary>
+      /// DOWNLOADED is the status of a device whose configuration is in place.
+      /// </summary>
+      public enum static_ip_type { DOWNLOADED = VPNBOX.DEVICE_STATUS_CONFIGURED }
+
       public string id { get; set; }
       public string mac { get; set; }
       public string imei { get; set; }

@@ -1,5 +1,4 @@
 using vpn_center.controls;
-using vpn_center_api;
 using vpn_center_client.controls;
 using vpn_center_login;
 

@@ -1,0 +1,23 @@
+using System;
+using System.Windows.Forms;
+using vpn_center_login;
+
+namespace vpn_center_client
+{
+    static class Program
+    {
+        /// <summary>
+        /// The optional argument names the device to connect to at start: its IMEI, MAC or id.
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            if (new Login().ShowDialog() == DialogResult.OK)
+            {
+                Application.Run(new vpn_center_client.Main(args.Length > 0 ? args[0] : null));
+            }
+        }
+    }
+}
