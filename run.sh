@@ -29,6 +29,7 @@ if [ ! -f "$build/vpnbox.crt" ]; then
   openssl req -x509 -newkey rsa:2048 -nodes -days 365 -subj /CN=localhost -addext subjectAltName=DNS:localhost \
     -keyout "$build/vpnbox.key" -out "$build/vpnbox.crt" 2>/dev/null
 fi
+mkdir -p /usr/local/share/ca-certificates
 if ! cmp -s "$build/vpnbox.crt" /usr/local/share/ca-certificates/vpnbox-standin.crt; then
   cp "$build/vpnbox.crt" /usr/local/share/ca-certificates/vpnbox-standin.crt
   update-ca-certificates >/dev/null && cert-sync --quiet /etc/ssl/certs/ca-certificates.crt

@@ -330,6 +330,7 @@ namespace VpnCenterClient.Tests
             Assert.True(Ui.Until(() => Ui.Messages.Any(m => m.StartsWith("ERROR: "))));
             Assert.False(File.Exists(saved));
             services.Close();
+            File.Delete(log);
         }
     }
 }
