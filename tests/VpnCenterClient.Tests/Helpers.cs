@@ -41,10 +41,6 @@ namespace VpnCenterClient.Tests
                     Thread.Sleep(10);
                 }
             }
-            if (!done())
-            {
-                Console.WriteLine("Messages shown: " + String.Join(" | ", Messages));
-            }
             return done();
         }
 
