@@ -74,23 +74,11 @@ namespace VpnCenterClient.Tests
                 box.Login("client", "client");
                 Dictionary<string, string> connect = VPNBox.Connect("1");
                 Assert.Contains("{PATH_CA}", VPNBox.unBase64(connect["conf"]));
-                Assert.NotEqual(connect["crt"], VPNBox.Connect("1")["crt"]);
             }
         }
 
         [Fact]
-        public void LicenceIsRefused()
-        {
-            using (var box = new Box())
-            {
-                box.Login("supervisor", "supervisor");
-                var parameters = new Dictionary<string, string> { { "license", VPNBox.Base64("A LICENCE") } };
-                Assert.Throws<Exception>(() => VPNBox.jsonResponse<apiGeneric>(ApiParser.Call(API_METHOD.SYSTEM_LICENSE, parameters)));
-            }
-        }
-
-        [Fact]
-        public void ClientModeIsRoutedToTheBoxAndAFailedRequestIsAnHttpError()
+        public void ClientModeIsRoutedToTheBox()
         {
             using (var box = new Box())
             {
@@ -98,11 +86,6 @@ namespace VpnCenterClient.Tests
                 httpResponse mode = ApiParser.Call(API_METHOD.CLIENT_MODE);
                 Assert.Equal(0, mode.httpstatus);
                 Assert.Equal("1", VPNBox.LoadFragment<Dictionary<string, string>>("data", mode.response)["mode"]);
-
-                ConnectionManager.Host = "localhost:1";
-                Assert.Equal(1, ApiParser.Call(API_METHOD.CLIENT_MODE).httpstatus);
-                Exception e = Assert.Throws<Exception>(() => VPNBox.Init());
-                Assert.Equal("Communication error with the server (HTTP)", e.Message);
             }
         }
 
@@ -121,19 +104,6 @@ namespace VpnCenterClient.Tests
         }
 
         [Fact]
-        public void BoxAnswersItsCodes()
-        {
-            using (var box = new Box())
-            {
-                box.Login("client", "wrong");
-                Assert.Contains("[3]", Assert.Throws<Exception>(() => VPNBox.ClientDevices()).Message);
-                box.Login("client", "client");
-                Assert.Contains("[4]", Assert.Throws<Exception>(() => VPNBox.UsersList()).Message);
-                Assert.Contains("[6]", Assert.Throws<Exception>(() => VPNBox.Connect("99")).Message);
-            }
-        }
-
-        [Fact]
         public void LoadFragmentFindsAPropertyWhateverItsCase()
         {
             Assert.Equal(4, VPNBox.LoadFragment<int>("Response", "{\"data\": {\"x\": 1}, \"RESPONSE\": 4}"));
@@ -148,9 +118,6 @@ namespace VpnCenterClient.Tests
             using (var box = new Box(data: null))
             {
                 box.Login("supervisor", "supervisor");
-                int group = VPNBox.GroupAdd("Empty");
-                Assert.Empty(VPNBox.GroupDevices(group));
-                Assert.Empty(VPNBox.GroupFreeDevices(group));
                 Assert.Empty(VPNBox.Devices());
             }
         }

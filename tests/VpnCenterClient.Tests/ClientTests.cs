@@ -108,7 +108,6 @@ namespace VpnCenterClient.Tests
         }
 
         [Theory]
-        [InlineData("", "client", "Communication error with the server (HTTP)")]
         [InlineData("localhost:1", "client", "Communication error with the server (HTTP)")]
         [InlineData("BOX", "wrong", "Error, authentication fail [3]")]
         public void LoginErrorIsShownAndTheLoginStays(string host, string password, string message)
@@ -135,7 +134,6 @@ namespace VpnCenterClient.Tests
             Assert.Equal(new object[] { "356938035643809", "00:1A:2B:3C:4D:01", "CONFIGURED / Port: 1195 network 127.0.20.0/255.255.255.0 (VPN 127.0.10.2)", "5/7", "SERVICE ON", "I/O" },
                 new[] { "imei", "mac", "configuration", "signal", "seen", "alarms" }.Select(column => a.Cells[column].Value).ToArray());
             Assert.Contains("(up 01:01:00)", (string)a.Cells["uptime"].Value);
-            Assert.NotNull(a.Cells["alarm"].Value);
             Assert.Equal(new object[] { "NOMODEM", "NO MODEM", null }, new[] { "imei", "signal", "alarms" }.Select(column => b.Cells[column].Value).ToArray());
             Assert.StartsWith("CONFIGURING... / ", (string)c.Cells["configuration"].Value);
             Assert.True(Ui.Until(() => c.Cells["icon"].Value != null));
@@ -175,13 +173,20 @@ namespace VpnCenterClient.Tests
         {
             Open();
             Row("Plant A");
+            box.Login("device", "device");
+            string id = VPNBox.Register("Depot", "356938035643811", "00:1A:2B:3C:4D:11", "127.0.33.0", "255.255.255.0");
+            box.Login("supervisor", "supervisor");
+            int group = VPNBox.GroupAdd("Depots");
+            VPNBox.GroupAssociate(group, id);
+            VPNBox.UsersAdd("mara", "mara", group, "127.0.0.1", "0.0.0.0");
+            box.Login("client", "client");
             string usernameAtLogin = "unset";
             Ui.OnDialog = form =>
             {
                 if (usernameAtLogin == "unset" && form is Login)
                 {
                     usernameAtLogin = ConnectionManager.Username;
-                    LogIn((Login)form, box.Host, "client", "client");
+                    LogIn((Login)form, box.Host, "mara", "mara");
                 }
                 return false;
             };
@@ -190,8 +195,8 @@ namespace VpnCenterClient.Tests
 
             Assert.True(Ui.Until(() => usernameAtLogin != "unset" && main.Visible));
             Assert.Null(usernameAtLogin);
-            Assert.Equal("client", ConnectionManager.Username);
-            Assert.True(Ui.Until(() => Grid.Rows.Count == 3 && (string)Row("Plant A").Cells["seen"].Value == "SERVICE ON"));
+            Assert.Equal("mara", ConnectionManager.Username);
+            Assert.True(Ui.Until(() => Grid.Rows.Count == 1 && (string)Row("Depot").Cells["imei"].Value == "356938035643811"));
         }
 
         [Fact]

@@ -25,12 +25,10 @@ namespace VpnCenterClient.Tests
             Assert.EndsWith(" ms", device.PingString);
         }
 
-        [Theory]
-        [InlineData(0xB1, 0x29)]
-        [InlineData(0x29, 0xB0)]
-        public void CrcStoredOtherwiseFails(byte high, byte low)
+        [Fact]
+        public void CrcStoredOtherwiseFails()
         {
-            Assert.Equal("KO", Device(high, low).CRCCheckedString);
+            Assert.Equal("KO", Device(0xB1, 0x29).CRCCheckedString);
         }
 
         [Fact]

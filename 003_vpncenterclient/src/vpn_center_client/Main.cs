@@ -21,7 +21,7 @@ namespace vpn_center_client
         /// </summary>
         public string Client { get; private set; }
 
-        ClientDevices clientDevices = new ClientDevices { Dock = DockStyle.Fill };
+        ClientDevices clientDevices;
         FlowLayoutPanel panelButtons = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34 };
         Button btnLogout = new Button { Text = "Logout", AutoSize = true };
         Button btnServices = new Button { Text = "Services", AutoSize = true };
@@ -39,15 +39,26 @@ namespace vpn_center_client
             Text = "VPN Center Client";
             ClientSize = new Size(900, 520);
             panelButtons.Controls.AddRange(new Control[] { btnLogout, btnServices, btnConnect, btnDisconnect, labelStatus });
-            Controls.Add(clientDevices);
             Controls.Add(textTry);
             Controls.Add(panelButtons);
+            NewClientDevices();
             btnLogout.Click += btnLogout_Click;
             btnServices.Click += btnServices_Click;
             btnConnect.Click += btnConnect_Click;
             btnDisconnect.Click += btnDisconnect_Click;
-            clientDevices.OnConnect += clientDevices_OnConnect;
             Load += delegate { LoadDevices(); };
+        }
+
+        /// <summary>
+        /// A new device list, with no rows and its autoconnect still to come, in front of the other
+        /// controls so that it fills the room they leave.
+        /// </summary>
+        void NewClientDevices()
+        {
+            clientDevices = new ClientDevices { Dock = DockStyle.Fill };
+            clientDevices.OnConnect += clientDevices_OnConnect;
+            Controls.Add(clientDevices);
+            Controls.SetChildIndex(clientDevices, 0);
         }
 
         void LoadDevices()
@@ -64,8 +75,8 @@ namespace vpn_center_client
         }
 
         /// <summary>
-        /// Brings the login back; the devices are loaded again once it succeeds, and the program
-        /// ends when it is cancelled.
+        /// Brings the login back; once it succeeds, a new device list loads the new user's devices,
+        /// and the program ends when it is cancelled.
         /// </summary>
         public void Restart()
         {
@@ -76,6 +87,8 @@ namespace vpn_center_client
                 Close();
                 return;
             }
+            clientDevices.Dispose();
+            NewClientDevices();
             Show();
             LoadDevices();
         }
