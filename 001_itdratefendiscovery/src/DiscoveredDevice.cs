@@ -110,9 +110,11 @@ namespace it.dratefen.discovery
         {
             try
             {
-                var ping = new System.Net.NetworkInformation.Ping();
-
-                var reply = ping.Send(IP);
+                System.Net.NetworkInformation.PingReply reply;
+                using (var ping = new System.Net.NetworkInformation.Ping())
+                {
+                    reply = ping.Send(IP);
+                }
                 if (reply.Status == System.Net.NetworkInformation.IPStatus.Success)
                 {
                     _reachable = true;

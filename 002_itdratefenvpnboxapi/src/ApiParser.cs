@@ -143,7 +143,6 @@ namespace it.dratefen.vpnbox.api {
               request.Headers.Add("vpn-box-password", ConnectionManager.Password);
               if (data != null) {
                   //Mettere la request nel body
-                  data = data.Replace("'", "\"");
                   // The body must be written before GetResponse is called, because the request
                   // stream can no longer be opened after the request has been sent.
                   using (Stream stream = request.GetRequestStream()) {

@@ -310,8 +310,10 @@ namespace it.dratefen.vpnbox.api {
             host = vpn;
           }
           
-          Ping ping = new Ping();
-          PingReply reply = ping.Send(host);
+          PingReply reply;
+          using (Ping ping = new Ping()) {
+            reply = ping.Send(host);
+          }
           if (reply.Status == IPStatus.Success) {
             //Provo ad aprire
             Process.Start(String.Format("http://{0}:8080", host)); 

@@ -444,7 +444,7 @@ namespace it.dratefen.vpnbox.api
                 throw new Exception("Communication error with the server (HTTP)");
             }
 
-            String s = LoadFragment<object>("data", http.response).GetType().ToString();
+            String s = LoadFragment<object>("data", http.response)?.GetType().ToString();
             if (s == "Newtonsoft.Json.Linq.JArray")
             {
                 apiDevices response = jsonResponse<apiDevices>(http);
@@ -465,7 +465,7 @@ namespace it.dratefen.vpnbox.api
                 throw new Exception("Communication error with the server (HTTP)");
             }
 
-            String s = LoadFragment<object>("data", http.response).GetType().ToString();
+            String s = LoadFragment<object>("data", http.response)?.GetType().ToString();
             if (s == "Newtonsoft.Json.Linq.JArray")
             {
                 apiDevices response = jsonResponse<apiDevices>(http);
@@ -504,7 +504,7 @@ namespace it.dratefen.vpnbox.api
 
             _lastcheck = DateTime.Now;
 
-            String s = LoadFragment<object>("data", http.response).GetType().ToString();
+            String s = LoadFragment<object>("data", http.response)?.GetType().ToString();
             if (s == "Newtonsoft.Json.Linq.JArray")
             {
                 apiDevices response = jsonResponse<apiDevices>(http);
@@ -593,7 +593,7 @@ namespace it.dratefen.vpnbox.api
 
             _lastcheck = DateTime.Now;
 
-            String s = LoadFragment<object>("data", http.response).GetType().ToString();
+            String s = LoadFragment<object>("data", http.response)?.GetType().ToString();
             if (s == "Newtonsoft.Json.Linq.JArray")
             {
                 apiDevices response = jsonResponse<apiDevices>(http);

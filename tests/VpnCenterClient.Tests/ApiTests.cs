@@ -46,12 +46,12 @@ namespace VpnCenterClient.Tests
 
                 box.Login("supervisor", "supervisor");
                 VPNBox.Init();
-                VPNBox.DeviceUpdateConfiguration(id, "Renamed", "127.0.32.0", "255.255.255.0");
+                VPNBox.DeviceUpdateConfiguration(id, "Renamed plant's router", "127.0.32.0", "255.255.255.0");
                 VPNBox.DeviceCommand(id, "reboot", "1");
                 VPNBox.DeviceUptimeReset("1");
                 VPNBox.GetDeviceBy("356938035643810");
                 Device renamed = VPNBox.Devices().Single(d => d.id == id);
-                Assert.Equal(new[] { "Renamed", "127.0.32.0" }, new[] { renamed.tag, renamed.ip });
+                Assert.Equal(new[] { "Renamed plant's router", "127.0.32.0" }, new[] { renamed.tag, renamed.ip });
                 Assert.True(renamed.IsConfiguring());
                 Assert.Equal(0, VPNBox.Devices().Single(d => d.id == "1").conn_uptime);
 
@@ -70,7 +70,7 @@ namespace VpnCenterClient.Tests
                 Assert.True(VPNBox.LICENSE_EXPIRED);
 
                 box.Login("device", "device");
-                Assert.Equal("Renamed", VPNBox.SLConfigPoll(id)["tag"]);
+                Assert.Equal("Renamed plant's router", VPNBox.SLConfigPoll(id)["tag"]);
                 box.Login("client", "client");
                 Dictionary<string, string> connect = VPNBox.Connect("1");
                 Assert.Contains("{PATH_CA}", VPNBox.unBase64(connect["conf"]));

@@ -27,15 +27,23 @@ namespace vpn_center_client
                 Process[] processes = Process.GetProcessesByName(OPENSSL_IMAGE);
                 foreach (Process toKill in processes)
                 {
-                    toKill.Kill();
-                    toKill.WaitForExit();
+                    try
+                    {
+                        toKill.Kill();
+                        toKill.WaitForExit();
+                    }
+                    catch { }
                 }
 
                 processes = Process.GetProcessesByName(OPENSSL_NAME);
                 foreach (Process toKill in processes)
                 {
-                    toKill.Kill();
-                    toKill.WaitForExit();
+                    try
+                    {
+                        toKill.Kill();
+                        toKill.WaitForExit();
+                    }
+                    catch { }
                 }
             }
             catch { }
@@ -60,14 +68,15 @@ namespace vpn_center_client
 					psi.Arguments = Args;
 				}
 
-				Process p = Process.Start(psi);
-				p.WaitForExit();
+				using (Process p = Process.Start(psi))
+				{
+					p.WaitForExit();
 
- 				Logger.Add(LogLevel.DEBUG, String.Format("EXE FILE [{0}] ARGS [{1}]", FileName, Args));
- 				Logger.Add(LogLevel.DEBUG, String.Format("EXIT CODE [{0}]", p.ExitCode));
- 
-				return p.ExitCode;
+					Logger.Add(LogLevel.DEBUG, String.Format("EXE FILE [{0}] ARGS [{1}]", FileName, Args));
+					Logger.Add(LogLevel.DEBUG, String.Format("EXIT CODE [{0}]", p.ExitCode));
 
+					return p.ExitCode;
+				}
 			}
 			catch (Exception ex)
 			{
@@ -80,14 +89,14 @@ namespace vpn_center_client
 		{
 			try
 			{
-				RegistryKey rk = RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine,
-					Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
-
+				using (RegistryKey rk = RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine,
+					Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32))
 				if (rk != null)
 				{
-					if (rk.OpenSubKey(Path) != null)
+					using (RegistryKey subKey = rk.OpenSubKey(Path))
+					if (subKey != null)
 					{
-						object objKey = rk.OpenSubKey(Path).GetValue(Key);
+						object objKey = subKey.GetValue(Key);
 
 						if (objKey != null)
 						{
@@ -188,6 +197,7 @@ namespace vpn_center_client
 			{
 				OpenVPNBase.LastError = ex.Message;
 				Logger.Add(LogLevel.ERR, ex.Message, ex);
+				return Step;
 			}
 
 			return 0;
@@ -240,43 +250,49 @@ namespace vpn_center_client
 		public static bool StartService()
 		{
 			Logger.Add(LogLevel.DEBUG, String.Format("STARTING OPENVPN SERVICE"));
-			ServiceController serviceController = new ServiceController(SERVICE_NAME);
-			TimeSpan timeout = TimeSpan.FromMilliseconds(SERVICE_CMD_TIMEOUT);
-
-			if (serviceController.Status == ServiceControllerStatus.StartPending || serviceController.Status == ServiceControllerStatus.Running)
+			using (ServiceController serviceController = new ServiceController(SERVICE_NAME))
 			{
+				TimeSpan timeout = TimeSpan.FromMilliseconds(SERVICE_CMD_TIMEOUT);
+
+				if (serviceController.Status == ServiceControllerStatus.StartPending || serviceController.Status == ServiceControllerStatus.Running)
+				{
+					return true;
+				}
+
+				serviceController.Start();
+				serviceController.WaitForStatus(ServiceControllerStatus.Running, timeout);
+
 				return true;
 			}
-
-			serviceController.Start();
-			serviceController.WaitForStatus(ServiceControllerStatus.Running, timeout);
-
-			return true;
 		}
 
 		public static bool StopService()
 		{
 			Logger.Add(LogLevel.DEBUG, String.Format("STOPPING OPENVPN SERVICE"));
-			ServiceController serviceController = new ServiceController(SERVICE_NAME);
-			TimeSpan timeout = TimeSpan.FromMilliseconds(SERVICE_CMD_TIMEOUT);
-
-			if (serviceController.Status == ServiceControllerStatus.Stopped || serviceController.Status == ServiceControllerStatus.StopPending)
+			using (ServiceController serviceController = new ServiceController(SERVICE_NAME))
 			{
+				TimeSpan timeout = TimeSpan.FromMilliseconds(SERVICE_CMD_TIMEOUT);
+
+				if (serviceController.Status == ServiceControllerStatus.Stopped || serviceController.Status == ServiceControllerStatus.StopPending)
+				{
+					return true;
+				}
+
+				serviceController.Stop();
+				serviceController.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
+
 				return true;
 			}
-
-			serviceController.Stop();
-			serviceController.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
-
-			return true;
 		}
 
 		public static ServiceControllerStatus ServiceStatus()
 		{
 			try
 			{
-				ServiceController serviceController = new ServiceController(SERVICE_NAME);
-				return serviceController.Status;
+				using (ServiceController serviceController = new ServiceController(SERVICE_NAME))
+				{
+					return serviceController.Status;
+				}
 			}
 			catch
 			{
@@ -287,29 +303,30 @@ namespace vpn_center_client
 		public static bool RestartService()
 		{
 			Logger.Add(LogLevel.DEBUG, String.Format("RESTARTING OPENVPN SERVICE"));
-			ServiceController serviceController = new ServiceController(SERVICE_NAME);
-
-			int millisec1 = Environment.TickCount;
-			TimeSpan timeout = TimeSpan.FromMilliseconds(SERVICE_CMD_TIMEOUT);
-
-			Logger.Add(LogLevel.DEBUG, String.Format("STOPPING OPENVPN SERVICE"));
-			try
+			using (ServiceController serviceController = new ServiceController(SERVICE_NAME))
 			{
-				serviceController.Stop();
-				serviceController.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
+				int millisec1 = Environment.TickCount;
+				TimeSpan timeout = TimeSpan.FromMilliseconds(SERVICE_CMD_TIMEOUT);
+
+				Logger.Add(LogLevel.DEBUG, String.Format("STOPPING OPENVPN SERVICE"));
+				try
+				{
+					serviceController.Stop();
+					serviceController.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
+				}
+				catch
+				{ }
+
+				// count the rest of the timeout
+				int millisec2 = Environment.TickCount;
+				timeout = TimeSpan.FromMilliseconds(SERVICE_CMD_TIMEOUT - (millisec2 - millisec1));
+
+				Logger.Add(LogLevel.DEBUG, String.Format("STARTRING OPENVPN SERVICE"));
+				serviceController.Start();
+				serviceController.WaitForStatus(ServiceControllerStatus.Running, timeout);
+
+				return true;
 			}
-			catch
-			{ }
-
-			// count the rest of the timeout
-			int millisec2 = Environment.TickCount;
-			timeout = TimeSpan.FromMilliseconds(SERVICE_CMD_TIMEOUT - (millisec2 - millisec1));
-
-			Logger.Add(LogLevel.DEBUG, String.Format("STARTRING OPENVPN SERVICE"));
-			serviceController.Start();
-			serviceController.WaitForStatus(ServiceControllerStatus.Running, timeout);
-
-			return true;
 		}
 	}
 }

@@ -53,11 +53,17 @@ namespace vpn_center_client {
 			// A null Result means DoWork finished without an exception and _connect holds the
 			// connect result.
 			if (e.Result == null) {
-				// The configuration is saved before the service starts so the service starts with
-				// it.
-				PTP.SaveServiceConfig(_connect_devices, _connect);
-				OpenVPNBase.StartService();
-				HelperDialog.InfoDialog(Resources.SERVIZIO_INSTALLATO);
+				try {
+					// The configuration is saved before the service starts so the service starts
+					// with it.
+					PTP.SaveServiceConfig(_connect_devices, _connect);
+					OpenVPNBase.StartService();
+					HelperDialog.InfoDialog(Resources.SERVIZIO_INSTALLATO);
+				}
+				catch (Exception ex) {
+					HelperDialog.ErrorDialog(String.Format("ERROR: {0}", ex.Message), null);
+					Logger.Add(LogLevel.ERROR, String.Format("OPENVPN SERVICE ERROR [{0}]", ex.Message), ex);
+				}
 			}
 			else {
 				HelperDialog.ErrorDialog(String.Format("ERROR: {0}", ((Exception)e.Result).Message, (Exception)e.Result), null);
@@ -116,13 +122,19 @@ namespace vpn_center_client {
 
         private void btnInstall_Click_1(object sender, EventArgs e)
         {
-			// The service is stopped before the connect runs and is started again only after a
-			// successful connect. On failure it stays stopped.
-			OpenVPNBase.ChangeServiceStartMode();
-			OpenVPNBase.StopService();
-			_connect_devices = new Device { id = "SINGLE-LAN", tag = "SINGLE-LAN" };
-			Worker worker = new Worker(worker_connect_DoWork, null, worker_connect_RunWorkerCompleted, false);
-			worker.Run(null);
+			try {
+				// The service is stopped before the connect runs and is started again only after a
+				// successful connect. On failure it stays stopped.
+				OpenVPNBase.ChangeServiceStartMode();
+				OpenVPNBase.StopService();
+				_connect_devices = new Device { id = "SINGLE-LAN", tag = "SINGLE-LAN" };
+				Worker worker = new Worker(worker_connect_DoWork, null, worker_connect_RunWorkerCompleted, false);
+				worker.Run(null);
+			}
+			catch (Exception ex) {
+				HelperDialog.ErrorDialog(String.Format("ERROR: {0}", ex.Message), null);
+				Logger.Add(LogLevel.ERROR, String.Format("OPENVPN SERVICE ERROR [{0}]", ex.Message), ex);
+			}
 		}
 
 		private void timerStatus_Tick(object sender, EventArgs e)
@@ -186,13 +198,14 @@ namespace vpn_center_client {
 		private void btnSaves_Click(object sender, EventArgs e)
 		{
 			try {
-				SaveFileDialog sf = new SaveFileDialog {
+				using (SaveFileDialog sf = new SaveFileDialog {
 					Filter = "Logs|*.log",
 					Title = Resources.LOG_SAVE_TITLE
-				};
-				if (sf.ShowDialog() == DialogResult.OK) {
-					File.WriteAllText(sf.FileName, textBoxStatus.Text);
-					HelperDialog.InfoDialog(Resources.LOG_SAVE_MESSAGE);
+				}) {
+					if (sf.ShowDialog() == DialogResult.OK) {
+						File.WriteAllText(sf.FileName, textBoxStatus.Text);
+						HelperDialog.InfoDialog(Resources.LOG_SAVE_MESSAGE);
+					}
 				}
 			}
 			catch(Exception exc) {

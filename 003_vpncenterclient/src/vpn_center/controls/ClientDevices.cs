@@ -181,7 +181,7 @@ namespace vpn_center.controls
                 gridDevices.Rows[index].Cells["signal"].Value = device.Signal();
                 if (VPNBox.SL)
                 {
-                    gridDevices.Rows[index].Cells["seen"].Value = string.Format("SERVICE {0}", (device.Online()) ? "ON" : "OFF", (device.up) ? "UP" : "DOWN");
+                    gridDevices.Rows[index].Cells["seen"].Value = string.Format("SERVICE {0} {1}", (device.Online()) ? "ON" : "OFF", (device.up) ? "UP" : "DOWN");
                 } else
                 {
                     gridDevices.Rows[index].Cells["seen"].Value = string.Format("SERVICE {0}", (device.Online()) ? "ON" : "OFF");
@@ -281,8 +281,10 @@ namespace vpn_center.controls
                     // false.
                     if (_connect_devices.HasIO && !Connected)
                     {
-                        FormIO formIo = new FormIO(_connect_devices);
-                        formIo.ShowDialog();
+                        using (FormIO formIo = new FormIO(_connect_devices))
+                        {
+                            formIo.ShowDialog();
+                        }
                     }
                     break;
             }
