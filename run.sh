@@ -40,13 +40,13 @@ case "${1:-}" in
     xvfb-run -a -s "-screen 0 1024x768x24" dotnet test tests/VpnCenterClient.Tests
     ;;
   start)
-    dotnet build -v q 003_vpncenterclient
+    dotnet build -v q VpnCenterClient
     box="--port 8443 --cert $build/vpnbox.crt --device device --data stubs/vpnbox/devices.json"
     python3 stubs/vpnbox/vpnbox.py $box --key "$build/vpnbox.key" --supervisor supervisor ${VPNBOX_MODE:+--mode $VPNBOX_MODE} &
     sleep 1
     python3 stubs/vpnbox/vpnbox.py poll $box &
     trap 'kill $(jobs -p) 2>/dev/null' EXIT
-    client="mono 003_vpncenterclient/bin/Debug/net48/VpnCenterClient.exe ${2:-}"
+    client="mono VpnCenterClient/bin/Debug/net48/VpnCenterClient.exe ${2:-}"
     if [ -n "${DISPLAY:-}" ]; then $client; else xvfb-run -a -s "-screen 0 1024x768x24" $client; fi
     ;;
   *)
