@@ -25,7 +25,7 @@ namespace it.dratefen.vpnbox.api {
         /// Request timeout in milliseconds, passed to WebRequest.Timeout, so 20000 gives 20
         /// seconds.
         /// </summary>
-        private static int POST_TIMEOUT = 20000;
+        private static int REQUEST_TIMEOUT = 20000;
 
         /// <summary>
         /// Static field behind an instance property: setting Debug on any instance changes it for
@@ -134,7 +134,7 @@ namespace it.dratefen.vpnbox.api {
 
               WebRequest request = WebRequest.Create(url);
               request.Method = method;
-              request.Timeout = POST_TIMEOUT;
+              request.Timeout = REQUEST_TIMEOUT;
               request.ContentType = "application/json";
               request.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.NoCacheNoStore);
               // Credentials go as custom headers on every request, read from ConnectionManager at

@@ -368,21 +368,21 @@ namespace it.dratefen.vpnbox.api
             Groups = data.data;
         }
 
-        public static void UpdateUser(string username, string password, int goupid, string ip, string netmask) 
+        public static void UpdateUser(string username, string password, int groupid, string ip, string netmask) 
         {
             Logger.Add(LogLevel.INFO, "UPDATE USER...");
 
             var p = new Dictionary<string, string>();
 
             if (password != "" && password != null) { p.Add("password", EncodePassword(password)); }
-            p.Add("group", goupid.ToString());
+            p.Add("group", groupid.ToString());
             p.Add("ip", ip);
             p.Add("netmask", netmask);
 
             jsonResponse<apiGeneric>(ApiParser.Call(API_METHOD.UPDATE_USER, p, username));
         }
 
-        public static void UsersAdd(string username, string password, int goupid, string ip, string netmask)
+        public static void UsersAdd(string username, string password, int groupid, string ip, string netmask)
         {
             Logger.Add(LogLevel.INFO, "USER ADD...");
 
@@ -390,7 +390,7 @@ namespace it.dratefen.vpnbox.api
 
             p.Add("username", username);
             p.Add("password", EncodePassword(password));
-            p.Add("group", goupid.ToString());
+            p.Add("group", groupid.ToString());
             p.Add("ip", ip);
             p.Add("netmask", netmask);
 
@@ -404,11 +404,11 @@ namespace it.dratefen.vpnbox.api
             jsonResponse<apiGeneric>(ApiParser.Call(API_METHOD.DELETE_USER, null, username));
         }
 
-        public static void GroupDelete(int goupid)
+        public static void GroupDelete(int groupid)
         {
             Logger.Add(LogLevel.INFO, "GROUP DELETE...");
 
-            jsonResponse<apiGeneric>(ApiParser.Call(API_METHOD.DELETE_GROUP, null, goupid.ToString()));
+            jsonResponse<apiGeneric>(ApiParser.Call(API_METHOD.DELETE_GROUP, null, groupid.ToString()));
         }
 
         public static int GroupAdd(string group)
@@ -484,11 +484,11 @@ namespace it.dratefen.vpnbox.api
             checkResponse(response.response);
         }
 
-        public static void GroupDisassociate(string associantion)
+        public static void GroupDisassociate(string association)
         {
             Logger.Add(LogLevel.INFO, "GROUP DISASSOCIATE...");
 
-            var response = jsonResponse<apiGeneric>(ApiParser.Call(API_METHOD.GROUP_DIASASSOCIATE, null, associantion));
+            var response = jsonResponse<apiGeneric>(ApiParser.Call(API_METHOD.GROUP_DIASASSOCIATE, null, association));
             checkResponse(response.response);
         }
 

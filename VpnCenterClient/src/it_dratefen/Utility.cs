@@ -100,7 +100,7 @@ namespace vpnbox_workspace
         /// <summary>
         /// The program shows and reads its texts, numbers and dates in one culture.
         /// </summary>
-        public static void SetCurlture()
+        public static void SetCulture()
         {
             Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
             Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo("en-US");

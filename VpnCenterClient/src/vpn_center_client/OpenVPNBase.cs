@@ -16,7 +16,7 @@ namespace vpn_center_client
 		static string SERVICE_NAME_SHORT = "OpenVPNService";
 		static int SERVICE_CMD_TIMEOUT = 30 * 1000; //30 sec
 		static string OPENSSL_IMAGE = "openssl";
-		static string OPENSSL_NAME = "OpenVPN";
+		static string OPENVPN_IMAGE = "OpenVPN";
 
 		public static string LastError { get; set; }
 
@@ -35,7 +35,7 @@ namespace vpn_center_client
                     catch { }
                 }
 
-                processes = Process.GetProcessesByName(OPENSSL_NAME);
+                processes = Process.GetProcessesByName(OPENVPN_IMAGE);
                 foreach (Process toKill in processes)
                 {
                     try

@@ -38,7 +38,7 @@ namespace vpn_center_client {
 			this.labelStatus = new System.Windows.Forms.Label();
 			this.groupBoxService = new System.Windows.Forms.GroupBox();
 			this.btnStart = new System.Windows.Forms.Button();
-			this.brtnStop = new System.Windows.Forms.Button();
+			this.btnStop = new System.Windows.Forms.Button();
 			this.btnRestart = new System.Windows.Forms.Button();
 			this.groupBoxConfiguration.SuspendLayout();
 			this.groupBoxLogs.SuspendLayout();
@@ -79,7 +79,7 @@ namespace vpn_center_client {
 			this.btnInstall.Image = global::vpn_center_client.Properties.Resources.Library_6213;
 			this.btnInstall.Name = "btnInstall";
 			this.btnInstall.UseVisualStyleBackColor = true;
-			this.btnInstall.Click += new System.EventHandler(this.btnInstall_Click_1);
+			this.btnInstall.Click += new System.EventHandler(this.btnInstall_Click);
 			// 
 			// groupBoxLogs
 			// 
@@ -96,7 +96,7 @@ namespace vpn_center_client {
 			this.btnSave.Image = global::vpn_center_client.Properties.Resources.save_16xMD;
 			this.btnSave.Name = "btnSave";
 			this.btnSave.UseVisualStyleBackColor = true;
-			this.btnSave.Click += new System.EventHandler(this.btnSaves_Click);
+			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
 			// 
 			// textBoxStatus
 			// 
@@ -128,7 +128,7 @@ namespace vpn_center_client {
 			// 
 			resources.ApplyResources(this.groupBoxService, "groupBoxService");
 			this.groupBoxService.Controls.Add(this.btnStart);
-			this.groupBoxService.Controls.Add(this.brtnStop);
+			this.groupBoxService.Controls.Add(this.btnStop);
 			this.groupBoxService.Controls.Add(this.btnRestart);
 			this.groupBoxService.Controls.Add(this.labelStatus);
 			this.groupBoxService.Name = "groupBoxService";
@@ -142,13 +142,13 @@ namespace vpn_center_client {
 			this.btnStart.UseVisualStyleBackColor = true;
 			this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
 			// 
-			// brtnStop
+			// btnStop
 			// 
-			resources.ApplyResources(this.brtnStop, "brtnStop");
-			this.brtnStop.Image = global::vpn_center_client.Properties.Resources.StatusAnnotations_Stop_16xLG_color;
-			this.brtnStop.Name = "brtnStop";
-			this.brtnStop.UseVisualStyleBackColor = true;
-			this.brtnStop.Click += new System.EventHandler(this.brtnStop_Click);
+			resources.ApplyResources(this.btnStop, "btnStop");
+			this.btnStop.Image = global::vpn_center_client.Properties.Resources.StatusAnnotations_Stop_16xLG_color;
+			this.btnStop.Name = "btnStop";
+			this.btnStop.UseVisualStyleBackColor = true;
+			this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
 			// 
 			// btnRestart
 			// 
@@ -179,7 +179,7 @@ namespace vpn_center_client {
 
         #endregion
 
-		private System.Windows.Forms.Button brtnStop;
+		private System.Windows.Forms.Button btnStop;
 		private System.Windows.Forms.Button btnRestart;
 		private System.Windows.Forms.Button btnInstall;
         private System.Windows.Forms.Button btnUpdate;

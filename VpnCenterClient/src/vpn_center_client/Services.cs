@@ -15,11 +15,11 @@ using System.ComponentModel;
 
 namespace vpn_center_client {
 	public partial class Services : Form {
-		Device _connect_devices;
+		Device _connect_device;
 		Dictionary<string, string> _connect;
 
 		public Services() {
-			Workspace.SetCurlture();
+			Workspace.SetCulture();
 			InitializeComponent();
 			// Polling is skipped in the designer so the service is not queried at design time.
 			if (LicenseManager.UsageMode != LicenseUsageMode.Designtime) {
@@ -41,7 +41,7 @@ namespace vpn_center_client {
 			try {
 				// Any failure is stored in e.Result so the completed handler can tell failure from
 				// success; a null Result means the connect succeeded.
-				_connect = VPNBox.Connect(_connect_devices.id);
+				_connect = VPNBox.Connect(_connect_device.id);
 			}
 			catch (Exception ex) {
 				e.Result = ex;
@@ -56,7 +56,7 @@ namespace vpn_center_client {
 				try {
 					// The configuration is saved before the service starts so the service starts
 					// with it.
-					PTP.SaveServiceConfig(_connect_devices, _connect);
+					PTP.SaveServiceConfig(_connect_device, _connect);
 					OpenVPNBase.StartService();
 					HelperDialog.InfoDialog(Resources.SERVIZIO_INSTALLATO);
 				}
@@ -83,7 +83,7 @@ namespace vpn_center_client {
 			}
 		}
 
-		private void brtnStop_Click(object sender, EventArgs e)
+		private void btnStop_Click(object sender, EventArgs e)
 		{
 			try {
 				OpenVPNBase.StopService();
@@ -120,14 +120,14 @@ namespace vpn_center_client {
 			return null;
 		}
 
-        private void btnInstall_Click_1(object sender, EventArgs e)
+        private void btnInstall_Click(object sender, EventArgs e)
         {
 			try {
 				// The service is stopped before the connect runs and is started again only after a
 				// successful connect. On failure it stays stopped.
 				OpenVPNBase.ChangeServiceStartMode();
 				OpenVPNBase.StopService();
-				_connect_devices = new Device { id = "SINGLE-LAN", tag = "SINGLE-LAN" };
+				_connect_device = new Device { id = "SINGLE-LAN", tag = "SINGLE-LAN" };
 				Worker worker = new Worker(worker_connect_DoWork, null, worker_connect_RunWorkerCompleted, false);
 				worker.Run(null);
 			}
@@ -195,7 +195,7 @@ namespace vpn_center_client {
 			}
 		}
 
-		private void btnSaves_Click(object sender, EventArgs e)
+		private void btnSave_Click(object sender, EventArgs e)
 		{
 			try {
 				using (SaveFileDialog sf = new SaveFileDialog {

@@ -21,7 +21,7 @@ namespace vpn_center_login
 
         public Login()
         {
-            Workspace.SetCurlture();
+            Workspace.SetCulture();
             Text = "VPN Center Client - Login";
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;

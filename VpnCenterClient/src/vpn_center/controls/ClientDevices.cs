@@ -29,7 +29,7 @@ namespace vpn_center.controls
         int _mode;
         List<Device> _devices;
         Dictionary<string, string> _connect;
-        Device _connect_devices;
+        Device _connect_device;
         List<DataGridViewRow> _configuringRows = new List<DataGridViewRow>();
         public event OnConnectEventHandler OnConnect;
 
@@ -37,7 +37,7 @@ namespace vpn_center.controls
 
         public ClientDevices()
         {
-            Workspace.SetCurlture();
+            Workspace.SetCulture();
             InitializeComponent();
             EnableTimer();
             // The animation image is loaded once. Its first frame dimension is used to step
@@ -90,7 +90,7 @@ namespace vpn_center.controls
         public void ResetData()
         {
             _connect = null;
-            _connect_devices = null;
+            _connect_device = null;
 
             gridDevices.Enabled = true;
         }
@@ -245,22 +245,22 @@ namespace vpn_center.controls
             // The previous reply is cleared so that a failed request cannot leave a stale config
             // for this device.
             _connect = null;
-            _connect_devices = (Device)gridDevices.Rows[e.RowIndex].Tag;
+            _connect_device = (Device)gridDevices.Rows[e.RowIndex].Tag;
             switch (gridDevices.Columns[e.ColumnIndex].Name)
             {
                 case "link":
-                    if (!_connect_devices.OpenWebAdmin())
+                    if (!_connect_device.OpenWebAdmin())
                     {
                         // In P2P the message shows a fixed address; otherwise it shows the
                         // device's vpn address.
-                        HelperDialog.ErrorDialog(String.Format(Properties.Resources.DEVICE_NON_RAGGIUNGIBILE, ((VPNBox.P2P) ? "10.9.0.1" : _connect_devices.vpn)), null);
+                        HelperDialog.ErrorDialog(String.Format(Properties.Resources.DEVICE_NON_RAGGIUNGIBILE, ((VPNBox.P2P) ? "10.9.0.1" : _connect_device.vpn)), null);
                     }
                     break;
                 case "export":
                     // A mode of 2 means export and 1 means connect. The value reaches subscribers
                     // through DeviceEventArgs.mode.
                     _mode = 2;
-                    if (_connect_devices.status != (int)Device.static_ip_type.DOWNLOADED)
+                    if (_connect_device.status != (int)Device.static_ip_type.DOWNLOADED)
                     {
                         HelperDialog.ErrorDialog(Properties.Resources.DEVICE_NO_CFG, null);
                         return;
@@ -269,7 +269,7 @@ namespace vpn_center.controls
                     worker.Run(null);
                     break;
                 case "edit":
-                    if (_connect_devices.status != (int)Device.static_ip_type.DOWNLOADED)
+                    if (_connect_device.status != (int)Device.static_ip_type.DOWNLOADED)
                     {
                         HelperDialog.ErrorDialog(Properties.Resources.DEVICE_NO_CFG, null);
                         return;
@@ -279,9 +279,9 @@ namespace vpn_center.controls
                 case "alarms":
                     // The I/O dialog opens only for devices with I/O, and only while Connected is
                     // false.
-                    if (_connect_devices.HasIO && !Connected)
+                    if (_connect_device.HasIO && !Connected)
                     {
-                        using (FormIO formIo = new FormIO(_connect_devices))
+                        using (FormIO formIo = new FormIO(_connect_device))
                         {
                             formIo.ShowDialog();
                         }
@@ -294,7 +294,7 @@ namespace vpn_center.controls
         {
             try
             {
-                _connect = VPNBox.Connect(_connect_devices.id);
+                _connect = VPNBox.Connect(_connect_device.id);
             }
             catch (Exception ex)
             {
@@ -323,7 +323,7 @@ namespace vpn_center.controls
                     OnConnect(this, new DeviceEventArgs()
                     {
                         config = _connect,
-                        device = _connect_devices,
+                        device = _connect_device,
                         mode = _mode,
                         inuse = (_connect["already_logged"].ToLower() == "true"),
                         logged_user = user
@@ -357,7 +357,7 @@ namespace vpn_center.controls
                 _connect = null;
                 // Outside P2P the clicked row is ignored, and the request always uses the fixed
                 // SINGLE-LAN id.
-                _connect_devices = new Device() { id = "SINGLE-LAN", tag = "SINGLE-LAN" };
+                _connect_device = new Device() { id = "SINGLE-LAN", tag = "SINGLE-LAN" };
             }
             _mode = 1; // CONNECT
             Worker worker = new Worker(worker_connect_DoWork, null, worker_connect_RunWorkerCompleted, false);
@@ -431,7 +431,7 @@ namespace vpn_center.controls
             // DOWNLOADED.
             if (device.Online() && device.status == (int)Device.static_ip_type.DOWNLOADED)
             {
-                _connect_devices = device;
+                _connect_device = device;
                 Connect();
                 return;
             }
