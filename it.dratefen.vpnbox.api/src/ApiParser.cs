@@ -139,8 +139,8 @@ namespace it.dratefen.vpnbox.api {
               request.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.NoCacheNoStore);
               // Credentials go as custom headers on every request, read from ConnectionManager at
               // call time. Changing them between calls changes the identity of the next call.
-              request.Headers.Add("vpn-box-username", ConnectionManager.Username);
-              request.Headers.Add("vpn-box-password", ConnectionManager.Password);
+              request.Headers.Add(VPNBOX.HEADER_USERNAME, ConnectionManager.Username);
+              request.Headers.Add(VPNBOX.HEADER_PASSWORD, ConnectionManager.Password);
               if (data != null) {
                   //Mettere la request nel body
                   // The body must be written before GetResponse is called, because the request

@@ -228,7 +228,7 @@ namespace it.dratefen.vpnbox.api {
           TimeSpan ts = VPNBox.LastRefresh - dt_seen;
 
           //se è minore di questo valore lo considero ONLINE!
-          if (ts.TotalSeconds <= 180) {
+          if (ts.TotalSeconds <= VPNBOX.DEVICE_SEEN_TIMEOUT) {
             return true;
           } else {
             return false;
@@ -245,13 +245,13 @@ namespace it.dratefen.vpnbox.api {
 
       public string Status() {
         switch (status) {
-         case 0:
+         case VPNBOX.DEVICE_STATUS_NEW:
             return "NEW";
-         case 2:
+         case VPNBOX.DEVICE_STATUS_CONFIGURED:
             return "CONFIGURED";
-         case 1:
+         case VPNBOX.DEVICE_STATUS_CONFIGURATION_UPDATED:
            return "CONFIGURING...";
-         case 3:
+         case VPNBOX.DEVICE_STATUS_BAN:
            return "DISABLED";
          default:
            return "UNKNOWN";
@@ -259,7 +259,7 @@ namespace it.dratefen.vpnbox.api {
       }
 
       public bool IsConfiguring() {
-        return (status == 1);
+        return (status == VPNBOX.DEVICE_STATUS_CONFIGURATION_UPDATED);
       }
 
       /// <summary>
@@ -269,13 +269,13 @@ namespace it.dratefen.vpnbox.api {
       public Color ForeColor() {
         if (Online()) {
           switch (status) {
-            case 0:
+            case VPNBOX.DEVICE_STATUS_NEW:
               return Color.Orange;
-            case 2:
+            case VPNBOX.DEVICE_STATUS_CONFIGURED:
               return Color.ForestGreen;
-            case 1:
+            case VPNBOX.DEVICE_STATUS_CONFIGURATION_UPDATED:
               return Color.YellowGreen;
-            case 3:
+            case VPNBOX.DEVICE_STATUS_BAN:
               return Color.Black;
             default:
               return Color.DarkGray;
@@ -290,7 +290,7 @@ namespace it.dratefen.vpnbox.api {
       }
 
       public Boolean Ready() {
-        return (Online() && status == 2);
+        return (Online() && status == VPNBOX.DEVICE_STATUS_CONFIGURED);
       }
 
       //Apertura web admin
@@ -304,7 +304,7 @@ namespace it.dratefen.vpnbox.api {
             if (HasL2) {
               host = ip;
             } else {
-              host = "10.9.0.1";
+              host = VPNBOX.DEFAULT_DEVICE_PTP_VPN_ADDRESS;
             }
           } else {
             host = vpn;
@@ -333,13 +333,13 @@ namespace it.dratefen.vpnbox.api {
       public string Signal() {
         if (Online()) {
           switch (mobile_sig_lvl) {
-            case -2:
+            case VPNBOX.DEVICE_SIGNAL_UNASSIGNED:
               return "-";
-            case -1:
+            case VPNBOX.DEVICE_SIGNAL_UNSUPPORTED:
               return "UNSUPPORTED";
-            case 99:
+            case VPNBOX.DEVICE_SIGNAL_NO_MODEM:
               return "NO MODEM";
-            case 98:
+            case VPNBOX.DEVICE_SIGNAL_NO_NET:
               return "NOT REG";
             default:
               return String.Format("{0}/7", mobile_sig_lvl);
@@ -384,7 +384,7 @@ namespace it.dratefen.vpnbox.api {
             return false;
           }
           foreach (io item in this.io.Values) {
-            if (item.cfg == 1) {
+            if (item.cfg == VPNBOX.IO_LOCAL_ALARM) {
               return item.STS();
             }
           }
@@ -400,7 +400,7 @@ namespace it.dratefen.vpnbox.api {
           }
 
           foreach (io item in this.io.Values) {
-            if (item.cfg == 1) {
+            if (item.cfg == VPNBOX.IO_LOCAL_ALARM) {
               return item.sts;
             }
           }
@@ -416,7 +416,7 @@ namespace it.dratefen.vpnbox.api {
           }
 
           foreach (io item in this.io.Values) {
-            if (item.cfg == 1) {
+            if (item.cfg == VPNBOX.IO_LOCAL_ALARM) {
               return item.STSToString();
             }
           }
@@ -432,7 +432,7 @@ namespace it.dratefen.vpnbox.api {
           }
 
           foreach(io item in this.io.Values) {
-            if (item.cfg == 1) {
+            if (item.cfg == VPNBOX.IO_LOCAL_ALARM) {
               return item.STSToColor();
             }
           }
@@ -491,19 +491,19 @@ namespace it.dratefen.vpnbox.api {
 
       public string CFGToString(string name) {
         switch (cfg) {
-          case 0:
+          case VPNBOX.IO_GENERAL_INPUT:
             return String.Format("{0} INPUT", name);
-          case 1:
+          case VPNBOX.IO_LOCAL_ALARM:
             return String.Format("{0} ALARM", name);
-          case 2:
+          case VPNBOX.IO_REMOTE_ACCESS_ENABLE:
             return String.Format("{0} CONNECTION DISABLE", name);
-          case 10:
+          case VPNBOX.IO_GENERAL_OUTPUT:
             return String.Format("{0} OUTPUT", name);
-          case 11:
+          case VPNBOX.IO_REMOTE_TOGGLE:
             return String.Format("{0} TOGGLE", name);
-          case 12:
+          case VPNBOX.IO_REMOTE_ACCESS_ACTIVE:
             return String.Format("{0} VPN STATUS", name);
-          case 99:
+          case VPNBOX.IO_INVALID_MODE:
             return String.Format("{0} NA", name);
           default:
             return String.Format("{0} ?", name);

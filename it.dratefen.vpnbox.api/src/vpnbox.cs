@@ -87,9 +87,9 @@ namespace it.dratefen.vpnbox.api
             checkResponse(data.response);
 
             Name = data.data["name"];
-            Client = data.data["permission"] == "2";
-            P2P = data.data["mode"] == "1";
-            Configured = data.data["mode"] != "0";
+            Client = data.data["permission"] == VPNBOX.CLIENT_PERMISSION;
+            P2P = data.data["mode"] == VPNBOX.MODE_P2P;
+            Configured = data.data["mode"] != VPNBOX.MODE_NEW;
             Version = data.data["version"];
             Model = data.data["model"];
             MAC = data.data["mac"];
@@ -147,19 +147,19 @@ namespace it.dratefen.vpnbox.api
 
         private static void checkResponse(int code)
         {
-            if (code == 0)
+            if (code == VPNBOX.EXIT_SUCCESS)
             {
                 return;
             }
 
             switch (code)
             {
-                case 1: throw new Exception(String.Format("General execution error [{0}]", code));
-                case 2: throw new Exception(String.Format("Error, invalid data sent [{0}]", code));
-                case 3: throw new Exception(String.Format("Error, authentication fail [{0}]", code));
-                case 4: throw new Exception(String.Format("Error, insufficient permission [{0}]", code));
-                case 5: throw new Exception(String.Format("Error, database error [{0}]", code));
-                case 6: throw new Exception(String.Format("Error, record not found [{0}]", code));
+                case VPNBOX.RETURN_ERROR: throw new Exception(String.Format("General execution error [{0}]", code));
+                case VPNBOX.RETURN_INVALID_DATA: throw new Exception(String.Format("Error, invalid data sent [{0}]", code));
+                case VPNBOX.RETURN_AUTHENTICATION_FAILED: throw new Exception(String.Format("Error, authentication fail [{0}]", code));
+                case VPNBOX.RETURN_INSUFFICIENT_PERMISSION: throw new Exception(String.Format("Error, insufficient permission [{0}]", code));
+                case VPNBOX.RETURN_QUERY_ERROR: throw new Exception(String.Format("Error, database error [{0}]", code));
+                case VPNBOX.RETURN_RECORD_NOT_FOUND: throw new Exception(String.Format("Error, record not found [{0}]", code));
                 default: throw new Exception(String.Format("Execution error [{0}]", code));
             }
         }
@@ -229,7 +229,7 @@ namespace it.dratefen.vpnbox.api
                 parameters.Clear();
                 parameters.Add("password", EncodePassword(device));             
 
-                apiGeneric datad = jsonResponse<apiGeneric>(ApiParser.Call(API_METHOD.UPDATE_USER, parameters, "device"));
+                apiGeneric datad = jsonResponse<apiGeneric>(ApiParser.Call(API_METHOD.UPDATE_USER, parameters, VPNBOX.DEVICE));
                 checkResponse(datad.response);
             }
 
@@ -240,7 +240,7 @@ namespace it.dratefen.vpnbox.api
                 parameters.Clear();
                 parameters.Add("password", EncodePassword(password));
 
-                apiGeneric datas = jsonResponse<apiGeneric>(ApiParser.Call(API_METHOD.UPDATE_USER, parameters, "supervisor"));
+                apiGeneric datas = jsonResponse<apiGeneric>(ApiParser.Call(API_METHOD.UPDATE_USER, parameters, VPNBOX.SUPERVISOR));
                 checkResponse(datas.response);
             }
 

@@ -253,7 +253,7 @@ namespace vpn_center.controls
                     {
                         // In P2P the message shows a fixed address; otherwise it shows the
                         // device's vpn address.
-                        HelperDialog.ErrorDialog(String.Format(Properties.Resources.DEVICE_NON_RAGGIUNGIBILE, ((VPNBox.P2P) ? "10.9.0.1" : _connect_device.vpn)), null);
+                        HelperDialog.ErrorDialog(String.Format(Properties.Resources.DEVICE_NON_RAGGIUNGIBILE, ((VPNBox.P2P) ? VPNBOX.DEFAULT_DEVICE_PTP_VPN_ADDRESS : _connect_device.vpn)), null);
                     }
                     break;
                 case "export":
