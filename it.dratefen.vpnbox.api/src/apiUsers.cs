@@ -167,8 +167,7 @@ namespace it.dratefen.vpnbox.api {
         if (prodname == "Z-PASS2" && hwver == 2) { return "Z-PASS2-R01"; }
         if (prodname == "Z-PASS2" && hwver == 3) { return "Z-PASS2-R02"; }
 
-        // The format string has no placeholder, so prodname is not part of the result.
-        return String.Format("NA", prodname); 
+        return "NA";
       }
 
       public string ethmodeToString() {
@@ -363,7 +362,7 @@ namespace it.dratefen.vpnbox.api {
           DateTime lastr = ConvertDate(conn_last_reconnect);
 
           if (conn_uptime > 1440) {
-            cup = Math.Floor((Decimal)(conn_uptime / 1440)).ToString().PadLeft(2,'0') + ":" + cup;
+            cup = (conn_uptime / 1440).ToString().PadLeft(2,'0') + ":" + cup;
           }
 
           // The placeholders are out of order on purpose: {2} is the reconnect count, {1} the

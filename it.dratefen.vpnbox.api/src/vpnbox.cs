@@ -67,7 +67,7 @@ namespace it.dratefen.vpnbox.api
 
         public static String unBase64(String encodedString)
         {
-            if (encodedString == null || encodedString == String.Empty || encodedString == "") return "";
+            if (String.IsNullOrEmpty(encodedString)) return "";
             
             byte[] b = Convert.FromBase64String(encodedString);
             return System.Text.Encoding.UTF8.GetString(b);

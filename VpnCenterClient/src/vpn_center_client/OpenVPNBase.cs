@@ -134,11 +134,9 @@ namespace vpn_center_client
 
 		public static string PATH_CONFIG()
 		{
-			Logger.Add(LogLevel.DEBUG, String.Format("GETTING OPENVPN REGKEY [Software\\OpenVPN\\config_dir]"));
+			Logger.Add(LogLevel.DEBUG, "GETTING OPENVPN REGKEY [Software\\OpenVPN\\config_dir]");
 
-			string CONFIG_PATH = "";
-
-			CONFIG_PATH = Path.Combine(OpenVPNBase.PATH_INSTALL(), "config");
+			string CONFIG_PATH = Path.Combine(OpenVPNBase.PATH_INSTALL(), "config");
 
 			if (!Directory.Exists(CONFIG_PATH))
 			{
@@ -224,8 +222,7 @@ namespace vpn_center_client
 
 		public static void OpenGUI()
 		{
-			string PATH_OVPN_BIN = "";
- 			PATH_OVPN_BIN = GetKey("Software\\OpenVPN-GUI", "exe_path");
+			string PATH_OVPN_BIN = GetKey("Software\\OpenVPN-GUI", "exe_path");
 
  			if (File.Exists(PATH_OVPN_BIN))
  			{
@@ -237,19 +234,19 @@ namespace vpn_center_client
 
 		public static bool ChangeServiceStartMode()
 		{
-			Logger.Add(LogLevel.DEBUG, String.Format("CHANGIN OPENVPN SERVICE START MODE"));
+			Logger.Add(LogLevel.DEBUG, "CHANGIN OPENVPN SERVICE START MODE");
 			return Exec("sc", String.Format("config {0} start= auto", SERVICE_NAME_SHORT)) == 0;
 		}
 
 		public static bool ChangeServiceStartManual()
 		{
-			Logger.Add(LogLevel.DEBUG, String.Format("CHANGIN OPENVPN SERVICE START MODE"));
+			Logger.Add(LogLevel.DEBUG, "CHANGIN OPENVPN SERVICE START MODE");
 			return Exec("sc", string.Format("config {0} start= manual", SERVICE_NAME_SHORT)) == 0;
 		}
 
 		public static bool StartService()
 		{
-			Logger.Add(LogLevel.DEBUG, String.Format("STARTING OPENVPN SERVICE"));
+			Logger.Add(LogLevel.DEBUG, "STARTING OPENVPN SERVICE");
 			using (ServiceController serviceController = new ServiceController(SERVICE_NAME))
 			{
 				TimeSpan timeout = TimeSpan.FromMilliseconds(SERVICE_CMD_TIMEOUT);
@@ -268,7 +265,7 @@ namespace vpn_center_client
 
 		public static bool StopService()
 		{
-			Logger.Add(LogLevel.DEBUG, String.Format("STOPPING OPENVPN SERVICE"));
+			Logger.Add(LogLevel.DEBUG, "STOPPING OPENVPN SERVICE");
 			using (ServiceController serviceController = new ServiceController(SERVICE_NAME))
 			{
 				TimeSpan timeout = TimeSpan.FromMilliseconds(SERVICE_CMD_TIMEOUT);
@@ -302,13 +299,13 @@ namespace vpn_center_client
 
 		public static bool RestartService()
 		{
-			Logger.Add(LogLevel.DEBUG, String.Format("RESTARTING OPENVPN SERVICE"));
+			Logger.Add(LogLevel.DEBUG, "RESTARTING OPENVPN SERVICE");
 			using (ServiceController serviceController = new ServiceController(SERVICE_NAME))
 			{
 				int millisec1 = Environment.TickCount;
 				TimeSpan timeout = TimeSpan.FromMilliseconds(SERVICE_CMD_TIMEOUT);
 
-				Logger.Add(LogLevel.DEBUG, String.Format("STOPPING OPENVPN SERVICE"));
+				Logger.Add(LogLevel.DEBUG, "STOPPING OPENVPN SERVICE");
 				try
 				{
 					serviceController.Stop();
@@ -321,7 +318,7 @@ namespace vpn_center_client
 				int millisec2 = Environment.TickCount;
 				timeout = TimeSpan.FromMilliseconds(SERVICE_CMD_TIMEOUT - (millisec2 - millisec1));
 
-				Logger.Add(LogLevel.DEBUG, String.Format("STARTRING OPENVPN SERVICE"));
+				Logger.Add(LogLevel.DEBUG, "STARTRING OPENVPN SERVICE");
 				serviceController.Start();
 				serviceController.WaitForStatus(ServiceControllerStatus.Running, timeout);
 

@@ -66,7 +66,7 @@ namespace vpn_center_client {
 				}
 			}
 			else {
-				HelperDialog.ErrorDialog(String.Format("ERROR: {0}", ((Exception)e.Result).Message, (Exception)e.Result), null);
+				HelperDialog.ErrorDialog(String.Format("ERROR: {0}", ((Exception)e.Result).Message), null);
 				Logger.Add(LogLevel.ERROR, String.Format("OPENVPN SERVICE ERROR [{0}]", ((Exception)e.Result).Message), (Exception)e.Result);
 			}
 		}
@@ -209,7 +209,7 @@ namespace vpn_center_client {
 				}
 			}
 			catch(Exception exc) {
-				HelperDialog.ErrorDialog(String.Format(Resources.GENERAL_ERROR, exc.Message, exc), null);
+				HelperDialog.ErrorDialog(String.Format(Resources.GENERAL_ERROR, exc.Message), null);
 			}
 		}
 	}

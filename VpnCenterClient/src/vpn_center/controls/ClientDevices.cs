@@ -130,7 +130,7 @@ namespace vpn_center.controls
             }
             //DISABLE
             DisableTimer();                        
-            HelperDialog.ErrorDialog(String.Format("ERROR: {0}", ((Exception)e.Result).Message, (Exception)e.Result), null);
+            HelperDialog.ErrorDialog(String.Format("ERROR: {0}", ((Exception)e.Result).Message), null);
             vpn_center_client.Logging.Dump(((Exception)e.Result).Message, (Exception)e.Result);
         }
 
@@ -332,7 +332,7 @@ namespace vpn_center.controls
             }
             else
             {
-                HelperDialog.ErrorDialog(String.Format("ERROR: {0}", ((Exception)e.Result).Message, (Exception)e.Result), null);
+                HelperDialog.ErrorDialog(String.Format("ERROR: {0}", ((Exception)e.Result).Message), null);
                 vpn_center_client.Logging.Dump(((Exception)e.Result).Message, (Exception)e.Result);
             }
         }
