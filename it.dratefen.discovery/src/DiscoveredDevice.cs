@@ -50,7 +50,7 @@ namespace it.dratefen.discovery
                 // the low byte at index 0, so the indices cross over.
                 bool ret = (mycrc[1] == Message[last - 1]) && (mycrc[0] == Message[last]);
 
-                Logger.Add(LogLevel.Informational, String.Format("CRC PASS {0}: {1}{2}",ret,Message[last - 1],Message[last]));
+                Logger.Add(LogLevel.INFO, String.Format("CRC PASS {0}: {1}{2}",ret,Message[last - 1],Message[last]));
 
                 return ret;
             }

@@ -43,7 +43,7 @@ namespace it.dratefen.vpnbox.api {
             string base_url = string.Format("https://{0}/", ConnectionManager.Host);
             string json = null;
 
-            Logger.Add(LogLevel.L_DEBUG, "API NAME "+method.ToString());
+            Logger.Add(LogLevel.DEBUG, "API NAME "+method.ToString());
             
 
             // With no parameters the request is sent without a body; otherwise the dictionary goes
@@ -125,12 +125,12 @@ namespace it.dratefen.vpnbox.api {
           httpResponse http_response = new httpResponse();
 
           try {
-              Logger.Add(LogLevel.L_DEBUG, "".PadLeft(100, '-'));
-              Logger.Add(LogLevel.L_DEBUG, "URL " + url);
-              Logger.Add(LogLevel.L_DEBUG, "METHOD " + method);
-              Logger.Add(LogLevel.L_DEBUG, "USERNAME " + ConnectionManager.Username);
+              Logger.Add(LogLevel.DEBUG, "".PadLeft(100, '-'));
+              Logger.Add(LogLevel.DEBUG, "URL " + url);
+              Logger.Add(LogLevel.DEBUG, "METHOD " + method);
+              Logger.Add(LogLevel.DEBUG, "USERNAME " + ConnectionManager.Username);
               // The password is masked in the log; the username is written out in clear.
-              Logger.Add(LogLevel.L_DEBUG, "PASSWORD " + (String.IsNullOrEmpty(ConnectionManager.Password) ? "" : "********"));
+              Logger.Add(LogLevel.DEBUG, "PASSWORD " + (String.IsNullOrEmpty(ConnectionManager.Password) ? "" : "********"));
 
               WebRequest request = WebRequest.Create(url);
               request.Method = method;
@@ -150,10 +150,10 @@ namespace it.dratefen.vpnbox.api {
                           sw.Write(data);
                       }
                   }
-                  Logger.Add(LogLevel.L_DEBUG, "DATA" + data);
+                  Logger.Add(LogLevel.DEBUG, "DATA" + data);
               }
               else {
-                  Logger.Add(LogLevel.L_DEBUG, "DATA NULL");
+                  Logger.Add(LogLevel.DEBUG, "DATA NULL");
               }
 
 
@@ -173,27 +173,27 @@ namespace it.dratefen.vpnbox.api {
                         if (phstat == HttpStatusCode.OK) {
                             http_response.httpstatus = RESULT_OK;
                             http_response.response = responseFromServer;
-                            Logger.Add(LogLevel.L_DEBUG, "HTTP OK");
-                            Logger.Add(LogLevel.L_DEBUG, "RESPONSE: " + responseFromServer);
+                            Logger.Add(LogLevel.DEBUG, "HTTP OK");
+                            Logger.Add(LogLevel.DEBUG, "RESPONSE: " + responseFromServer);
                         }
                         else {
                             http_response.httpstatus = RESULT_HTTP_CODE_ERROR;
                             http_response.error = "HTTP Error";
-                            Logger.Add(LogLevel.L_DEBUG,"HTTP ERROR STATUS CODE "+phstat.ToString());
+                            Logger.Add(LogLevel.DEBUG,"HTTP ERROR STATUS CODE "+phstat.ToString());
                         }
                     }
                     catch (Exception ex) {
                         http_response.httpstatus = RESULT_ERROR_READING_RESPONSE;
                         http_response.error = ex.Message;
 
-                        Logger.Add(LogLevel.L_ERROR, ex.Message, ex);
+                        Logger.Add(LogLevel.ERROR, ex.Message, ex);
                     }
                 }
             }
             } catch (Exception e) {
                 http_response.httpstatus = RESULT_HTTP_ERROR;
                 http_response.error = e.Message;
-                Logger.Add(LogLevel.L_ERROR, e.Message, e);
+                Logger.Add(LogLevel.ERROR, e.Message, e);
             }
             return http_response;
         }

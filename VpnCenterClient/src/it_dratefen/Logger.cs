@@ -3,14 +3,11 @@ using System.IO;
 
 namespace it.dratefen.logger
 {
-    /// <summary>
-    /// The files use more than one spelling of each level: the aliases share its value.
-    /// </summary>
     public enum LogLevel
     {
-        DEBUG, L_DEBUG = DEBUG,
-        INFO, Informational = INFO,
-        ERROR, L_ERROR = ERROR, ERR = ERROR
+        DEBUG,
+        INFO,
+        ERROR
     }
 
     /// <summary>

@@ -80,7 +80,7 @@ namespace vpn_center_client
 			}
 			catch (Exception ex)
 			{
-				Logger.Add(LogLevel.ERR, String.Format("ERROR Exec [{0}] [{1}]", FileName, ex.Message), ex);
+				Logger.Add(LogLevel.ERROR, String.Format("ERROR Exec [{0}] [{1}]", FileName, ex.Message), ex);
 				return -1;
 			}
 		}
@@ -120,7 +120,7 @@ namespace vpn_center_client
 			}
 			catch (Exception ex)
 			{
-				Logger.Add(LogLevel.ERR, String.Format("ERROR GetKey  [{0}]:[{1}]", Path, Key), ex);
+				Logger.Add(LogLevel.ERROR, String.Format("ERROR GetKey  [{0}]:[{1}]", Path, Key), ex);
 				return "";
 			}
 		}
@@ -194,7 +194,7 @@ namespace vpn_center_client
 			catch (Exception ex)
 			{
 				OpenVPNBase.LastError = ex.Message;
-				Logger.Add(LogLevel.ERR, ex.Message, ex);
+				Logger.Add(LogLevel.ERROR, ex.Message, ex);
 				return Step;
 			}
 
