@@ -255,7 +255,7 @@ namespace it.dratefen.vpnbox.api
         public static void GetDeviceBy(string imei)
         {
             Logger.Add(LogLevel.INFO, "GET DEVICE BY IMEI...");
-            apiGenericDictionary data = jsonResponse<apiGenericDictionary>(ApiParser.Call(API_METHOD.SYSTEM_GET_DEVICE_BY,null, imei));
+            jsonResponse<apiGenericDictionary>(ApiParser.Call(API_METHOD.SYSTEM_GET_DEVICE_BY,null, imei));
         }
 
         public static void Status()
